@@ -23,9 +23,12 @@ namespace UnityEngine
             return (object)obj != null && !obj.destroyed;
         }
 
+        /// <summary>
+        /// At once, as DestroyImmediate, rather than at the end of the frame.
+        /// </summary>
         public static void Destroy(Object obj)
         {
-            ((GameObject)obj).Destroy();
+            DestroyImmediate(obj);
         }
 
         public static void DestroyImmediate(Object obj)
