@@ -54,7 +54,8 @@ public static class Program
         {
             case "wait":
                 // The last of these frames is the one that every command runs.
-                for (int frame = 1; frame < Math.Round(float.Parse(name, CultureInfo.InvariantCulture) / frameTime); frame++)
+                double frames = Math.Round(float.Parse(name, CultureInfo.InvariantCulture) / frameTime);
+                for (int frame = 1; frame < frames; frame++)
                 {
                     Engine.Frame(frameTime);
                 }
