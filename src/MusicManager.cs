@@ -32,9 +32,13 @@ public class MusicManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-			if (!GetComponent<AudioSource> ().isPlaying) {
-				// Wraps an index set out of range from outside, for example currentSong 5 with 3
-				// songs gives 2; throws when songs is empty.
+			if (!GetComponent<AudioSource> ().isPlaying && GetComponent<AudioSource> ().enabled) {
+				// A song that has ended gives way to the next; the first pass, with no clip yet,
+				// starts songs [currentSong]. Wraps past the last song, and an index set out of
+				// range from outside; throws when songs is empty.
+				if (GetComponent<AudioSource> ().clip != null) {
+					currentSong++;
+				}
 				currentSong %= songs.Length;
 				GetComponent<AudioSource> ().clip = songs [currentSong];
 				GetComponent<AudioSource> ().Play ();

@@ -329,5 +329,7 @@ public class GameTests
         Assert.Equal("Song3", music.clip.name);
         Play("click changeMusic");
         Assert.Equal("Song1", music.clip.name);
+        Play("wait 96");
+        Assert.Equal("Song2", music.clip.name);
     }
 }

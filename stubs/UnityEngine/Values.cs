@@ -254,6 +254,8 @@ namespace UnityEngine
             {
                 base.enabled = value;
                 if (!value) Stop();
+                // Unity's default playOnAwake plays the clip again when the source is enabled.
+                else if (clip != null) Play();
             }
         }
 
