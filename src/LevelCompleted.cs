@@ -15,10 +15,10 @@ public class LevelCompleted : MonoBehaviour {
         int earnedGems = PlayerPrefs.GetInt("levelGems");
         currentGems.text = "" + earnedGems;
 
-        int playerLoyalGem = PlayerPrefs.GetInt("playerGems");
+        int playerGems = PlayerPrefs.GetInt("playerGems");
        
         // The reward adds to the saved total, e.g. 10 held + 15 earned = 25.
-        PlayerPrefs.SetInt("playerGems",playerLoyalGem + earnedGems);
+        PlayerPrefs.SetInt("playerGems",playerGems + earnedGems);
         PlayerPrefs.Save();
         // From here levelCleared holds the following level, e.g. clearing 3 sets level4Locked to
         // 0.
