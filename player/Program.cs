@@ -61,7 +61,7 @@ public static class Program
                 }
                 break;
             case "click":
-                int? number = words.Length > 2 ? int.Parse(words[2]) : (int?)null;
+                int? number = words.Length > 2 ? int.Parse(words[2]) : null;
                 press = () => Click(name, number);
                 break;
             case "gui":

@@ -20,7 +20,7 @@ namespace UnityEngine
         /// </summary>
         public static implicit operator bool(Object obj)
         {
-            return (object)obj != null && !obj.destroyed;
+            return obj != null && !obj.destroyed;
         }
 
         /// <summary>
